@@ -44,7 +44,7 @@ public class Host
 			switch (w[0])
 			{
 				case "quit": return false;
-				case "click": Click(rest); Engine.Frame(); break;
+				case "click": Engine.Frame(() => Click(rest)); break;
 				case "key": Engine.Press(rest); Engine.Frame(); Engine.Release(rest); break;
 				case "hold": Engine.Press(rest); Engine.Frame(); break;
 				case "release": Engine.Release(rest); Engine.Frame(); break;

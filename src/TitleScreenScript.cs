@@ -88,5 +88,6 @@ public class TitleScreenScript : MonoBehaviour {
 	}
 	
 	public void LinkToSollaNex () {
+		Application.OpenURL("http://www.studio.example/");
 	}
 }

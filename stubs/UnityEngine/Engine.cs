@@ -84,7 +84,7 @@ namespace UnityEngine
 				if (pair.Key is Transform || !(pair.Key is Component)) continue;
 				for (Type t = pair.Key.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map));
+						if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map));
 			}
 			copy.name = original.name + "(Clone)";
 			AwakeTree(copy);
@@ -230,8 +230,11 @@ namespace UnityEngine
 				if (go.transform.parent == null) AwakeTree(go);
 		}
 
-		/// <summary>One frame: Start where due, FixedUpdate, Update, coroutines, then a requested scene load.</summary>
-		public static void Frame()
+		/// <summary>
+		/// One frame: Start where due, FixedUpdate, the UI's input (as NGUI's event handling, which
+		/// runs in the Update phase), Update, coroutines, then a requested scene load.
+		/// </summary>
+		public static void Frame(Action uiInput = null)
 		{
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			foreach (GameObject go in objects.ToArray())
@@ -247,6 +250,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour mb in scripts)
 				if (Runs(mb) && mb.started) Invoke(mb, "FixedUpdate");
+			if (uiInput != null) uiInput();
 			foreach (MonoBehaviour mb in scripts)
 				if (Runs(mb) && mb.started) Invoke(mb, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
