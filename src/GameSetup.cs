@@ -359,6 +359,7 @@ public class GameSetup : MonoBehaviour
     
     public void StartGame()
     {
+        NGUITools.SetActive(HUD, true);
     }
     
     public void callTimeout(string player)

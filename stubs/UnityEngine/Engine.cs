@@ -26,7 +26,8 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-		static bool loading;
+		static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+		static bool loading, scriptsChanged;
 		static string pendingLevel;
 		static long frames;
 
@@ -39,6 +40,7 @@ namespace UnityEngine
 		{
 			go.inScene = true;
 			objects.Add(go);
+			scriptsChanged = true;
 		}
 
 		/// <summary>Takes an object and its children out of the scene, to serve as a prefab.</summary>
@@ -54,6 +56,7 @@ namespace UnityEngine
 			if (go.destroyed) return;
 			foreach (Transform child in go.transform.children.ToArray()) DestroyObject(child.gameObject);
 			go.destroyed = true;
+			scriptsChanged = true;
 			foreach (Component c in go.components) c.destroyed = true;
 			objects.Remove(go);
 			if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
@@ -62,6 +65,7 @@ namespace UnityEngine
 		/// <summary>Calls Awake on the scripts of an active scene object and its children that have not woken.</summary>
 		internal static void AwakeTree(GameObject go)
 		{
+			scriptsChanged = true;
 			if (loading || !go.inScene || !go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
 			{
@@ -236,22 +240,28 @@ namespace UnityEngine
 		/// </summary>
 		public static void Frame(Action uiInput = null)
 		{
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components)
-					if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
+			if (scriptsChanged)
+			{
+				// Only scripts with a per-frame callback take part; labels and the like are skipped.
+				scripts.Clear();
+				foreach (GameObject go in objects)
+					foreach (Component c in go.components)
+						if (c is MonoBehaviour && (FindMethod(c.GetType(), "Start") != null || FindMethod(c.GetType(), "FixedUpdate") != null || FindMethod(c.GetType(), "Update") != null))
+							scripts.Add((MonoBehaviour)c);
+				scriptsChanged = false;
+			}
 			Time.deltaTime = FrameTime;
 			Time.time = (float)Now;
-			foreach (MonoBehaviour mb in scripts)
+			foreach (MonoBehaviour mb in scripts.ToArray())
 				if (Runs(mb) && !mb.started)
 				{
 					mb.started = true;
 					Invoke(mb, "Start");
 				}
-			foreach (MonoBehaviour mb in scripts)
+			foreach (MonoBehaviour mb in scripts.ToArray())
 				if (Runs(mb) && mb.started) Invoke(mb, "FixedUpdate");
 			if (uiInput != null) uiInput();
-			foreach (MonoBehaviour mb in scripts)
+			foreach (MonoBehaviour mb in scripts.ToArray())
 				if (Runs(mb) && mb.started) Invoke(mb, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
