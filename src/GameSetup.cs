@@ -1224,8 +1224,8 @@ public class GameSetup : MonoBehaviour
         // Guesses the user's tendency. A consecutive call weighs ten times a season total. For
         // example, 2 runs in a row with 5 total gives 25, against 3 for passes with none in a row,
         // so a run defense is picked.
-        compAvgRunPlays = compConseqRunPlays * 10 + compTotalRunPlays;
-        compAvgPassPlays = compConseqPassPlays * 10 + compTotalPassPlays;
+        compAvgRunPlays = conseqRunPlays * 10 + totalRunPlays;
+        compAvgPassPlays = conseqPassPlays * 10 + totalPassPlays;
         
         // c is 0 one time in four. That case plays against the tendency, so the computer does not
         // always guess right.

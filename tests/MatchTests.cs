@@ -101,4 +101,27 @@ public class MatchTests
 		Assert.True(Session.Active("formationHelp") && Session.Active("defPlayGraphics3"));
 		Assert.StartsWith("OFFENSE: ", Session.Text("formationHelpTxt"));
 	}
+
+	/// <summary>How many of the next calls of the same play meet eight defenders within a yard of the line.</summary>
+	static int EightInTheBox(Match m, string play, int calls)
+	{
+		int count = 0;
+		for (int i = 0; i < calls; i++)
+		{
+			m.Do(play);
+			if (Game.curCompPlayers.Count(p => p.transform.position.z < Game.ballOn + 2.4f) == 8) count++;
+		}
+		return count;
+	}
+
+	[Fact]
+	public void TheComputersDefenceReadsTheUsersTendency()
+	{
+		// Single back: play 1 is a run, play 4 a pass. Against a user who keeps running, the
+		// computer picks a run defence three times in four, and those front eight more often.
+		int againstRuns = EightInTheBox(new Match().ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay1", 200);
+		int againstPasses = EightInTheBox(new Match().ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay4", 200);
+		Assert.InRange(againstRuns, 47, 200);
+		Assert.InRange(againstPasses, 0, 45);
+	}
 }
