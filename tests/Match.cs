@@ -32,11 +32,11 @@ public class Match : Session
 		return this;
 	}
 
-	/// <summary>The tackler closes in on the carrier, dives, and lands in the Tackle state.</summary>
+	/// <summary>The tackler runs up to the carrier, dives, and lands in the Tackle state.</summary>
 	public Match Tackle(string tackler, string carrier)
 	{
 		Vector3 p = Object(carrier).transform.position;
-		return Move(tackler, p.x + 0.3f, p.z + 0.3f).Do("wait 0.04", "anim " + tackler + " Tackle", "wait 0.04");
+		return Move(tackler, p.x + 0.3f, p.z + 0.3f).Do("anim " + tackler + " Locomotion", "wait 0.04", "anim " + tackler + " Tackle", "wait 0.04");
 	}
 
 	/// <summary>The carrier can neither break a tackle nor fumble: the rolls are not what the test is about.</summary>

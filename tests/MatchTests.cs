@@ -124,4 +124,70 @@ public class MatchTests
 		Assert.InRange(againstRuns, 47, 200);
 		Assert.InRange(againstPasses, 0, 45);
 	}
+
+	/// <summary>A pass play on which the QB is sacked where he took the snap.</summary>
+	static Match Sack(Match m)
+	{
+		m.Snap(5, 3).Do("collide ball user5");
+		Match.Sure("user5");
+		return m.Tackle("comp0", "user5").Do("wait 2.6");
+	}
+
+	[Fact]
+	public void FourthDownAndATryForceTheSpecialTeamsFormationAndATryRefusesThePunt()
+	{
+		Match m = new Match().ReceiveKickoff();
+		Sack(Sack(Sack(m)));
+		Assert.Equal(4, Game.down);
+		Assert.StartsWith("4th & ", Session.Text("downAndDist"));
+		Assert.True(Session.Active("offPlayGraphics7"));
+		Assert.False(Session.Active("flipBtns0") || Session.Active("playBtn1"));
+		m.Do("click SelectPlay2");
+		Assert.Equal("punt", Game.playType);
+
+		m = new Match().ReceiveKickoff().Snap(5, 3).Do("collide ball user5").Move("user5", 0f, 48.5f).Do("wait 2.6");
+		Assert.True(Game.runningPat);
+		Assert.Equal(47f, Game.ballOn);
+		Assert.True(Session.Active("offPlayGraphics7"));
+		m.Do("click SelectPlay2");
+		Assert.True(Session.Active("playsBG"));
+		Assert.Equal("pass", Game.playType);
+		m.Do("click SelectPlay1");
+		Assert.Equal("fg", Game.playType);
+	}
+
+	[Fact]
+	public void TheSnapWaitsForTheMenuAndTheClockRunsTenSecondsPastATackleInBounds()
+	{
+		Match m = new Match().ReceiveKickoff().Do("key space");
+		Assert.False(Game.playActive);
+		m.Do("click SelectFormation5", "click SelectPlay3", "key space");
+		Assert.False(Game.playActive);
+		m.Do("wait 0.3", "key space");
+		Assert.True(Game.playActive);
+		Assert.StartsWith("audio QBAudio snapClips", m.Lines.Last());
+		m.Do("collide ball user5", "wait 3");
+		Assert.Equal("4:56", Session.Text("clock"));
+		Match.Sure("user5");
+		m.Tackle("comp0", "user5").Do("wait 9");
+		Assert.Equal("4:47", Session.Text("clock"));
+		m.Do("wait 5");
+		Assert.Equal("4:45", Session.Text("clock"));
+	}
+
+	[Fact]
+	public void AnIncompletePassOrARunOutOfBoundsStopsTheClockAtOnce()
+	{
+		Match m = new Match().ReceiveKickoff().Snap(5, 3).Do("wait 2").Move("ball", 19.5f, 20f, 1f).Do("wait 0.04");
+		Assert.False(Game.playActive);
+		string stopped = Session.Text("clock");
+		m.Do("wait 3");
+		Assert.Equal(stopped, Session.Text("clock"));
+		Assert.Equal(2, Game.down);
+		m.Snap(4, 1).Do("collide ball user5", "wait 0.6", "collide ball user6").Move("user6", 13f, 20f).Do("wait 0.04");
+		Assert.False(Game.playActive);
+		stopped = Session.Text("clock");
+		m.Do("wait 3");
+		Assert.Equal(stopped, Session.Text("clock"));
+	}
 }
