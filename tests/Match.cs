@@ -46,20 +46,34 @@ public class Match : Session
 		Ai(carrier).fumbling = 1;
 	}
 
-	/// <summary>The computer kicks off; the user's returner takes the ball and is tackled at z, so the user has the ball at 48 - z.</summary>
+	/// <summary>With the kick-return plays offered, the computer kicks off; the user's returner takes the ball and is tackled at z, so the user has the ball at 48 - z.</summary>
 	public Match ReceiveKickoff(float z = 30f)
 	{
-		Do("click SelectKickReturn", "click SelectPlay2").UntilSnap().Do("anim comp6 KickBallEnd", "wait 0.02", "collide ball user9");
+		Do("click SelectPlay2").UntilSnap().Do("anim comp6 KickBallEnd", "wait 0.02", "collide ball user9");
 		Sure("user9");
 		return Move("user9", 0f, z).Tackle("comp3", "user9").Do("wait 2.6");
 	}
 
-	/// <summary>The user kicks off; the computer's returner takes the ball and is tackled at z, so the computer has the ball at 48 - z.</summary>
+	/// <summary>With the kickoff plays offered, the user kicks off; the computer's returner takes the ball and is tackled at z, so the computer has the ball at 48 - z.</summary>
 	public Match KickOff(float z = 25f)
 	{
-		Do("click SelectKickoff", "click SelectPlay1", "wait 0.3", "key space", "key space", "anim user6 KickBallEnd", "wait 0.02", "collide ball comp9");
+		Do("click SelectPlay1", "wait 0.3", "key space", "key space", "anim user6 KickBallEnd", "wait 0.02", "collide ball comp9");
 		Sure("comp9");
 		return Move("comp9", 0f, z).Tackle("user3", "comp9").Do("wait 2.6");
+	}
+
+	/// <summary>On defence: calls the 4-3 base and waits for the computer's snap.</summary>
+	public Match Defend()
+	{
+		return Do("click SelectFormation12", "click SelectPlay1").UntilSnap();
+	}
+
+	/// <summary>The ball holder (or, while the ball is tossed, its target) as the host names it.</summary>
+	public static string Carrier()
+	{
+		GameObject go = Game.ballHolder ?? Game.handOffTarget;
+		int i = Game.curCompPlayers.IndexOf(go);
+		return i >= 0 ? "comp" + i : "user" + Game.curUserPlayers.IndexOf(go);
 	}
 
 	/// <summary>Calls a play from the menu and snaps it once the menu is gone.</summary>

@@ -56,7 +56,7 @@ public class MatchTests
 	[Fact]
 	public void CallingAPlayLinesBothTeamsUpAtTheBallHidesTheMenuAndOffersTheAudible()
 	{
-		Match m = new Match().ReceiveKickoff();
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff();
 		Assert.True(Session.Active("playsBG"));
 		m.Do("click SelectFormation4", "click SelectPlay1");
 		float ballOn = Game.ballOn, hash = Game.ballOnHash;
@@ -74,7 +74,7 @@ public class MatchTests
 	[Fact]
 	public void AFlippedPlayMirrorsTheLineUp()
 	{
-		Match m = new Match().ReceiveKickoff().Do("click SelectFormation4", "click ToggleFlip");
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("click SelectFormation4", "click ToggleFlip");
 		Assert.True(Session.Active("flippedPlayGraphics3") && !Session.Active("offPlayGraphics3"));
 		m.Do("click SelectPlay1");
 		Assert.Equal(Game.ballOnHash + 8f, Game.curUserPlayers[8].transform.position.x, 3);
@@ -83,7 +83,7 @@ public class MatchTests
 	[Fact]
 	public void AnAudibleChangesThePlayWithoutANewLineUpAndThePlayerHearsTheCall()
 	{
-		Match m = new Match().ReceiveKickoff().Do("click SelectFormation4", "click SelectPlay1", "click ShowAudibles");
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("click SelectFormation4", "click SelectPlay1", "click ShowAudibles");
 		Vector3[] before = Game.curUserPlayers.Select(p => p.transform.position).ToArray();
 		Assert.True(Session.Active("playsBG") && Session.Active("audiblesBG") && !Session.Active("audiblesBtn"));
 		m.Do("click SelectPlay4");
@@ -96,7 +96,7 @@ public class MatchTests
 	[Fact]
 	public void OnDefenceTheComputersFormationIsNamedBeforeTheChoice()
 	{
-		new Match().KickOff();
+		new Match().Do("click SelectKickoff").KickOff();
 		Assert.False(Game.userOnOffense);
 		Assert.True(Session.Active("formationHelp") && Session.Active("defPlayGraphics3"));
 		Assert.StartsWith("OFFENSE: ", Session.Text("formationHelpTxt"));
@@ -119,8 +119,8 @@ public class MatchTests
 	{
 		// Single back: play 1 is a run, play 4 a pass. Against a user who keeps running, the
 		// computer picks a run defence three times in four, and those front eight more often.
-		int againstRuns = EightInTheBox(new Match().ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay1", 200);
-		int againstPasses = EightInTheBox(new Match().ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay4", 200);
+		int againstRuns = EightInTheBox(new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay1", 200);
+		int againstPasses = EightInTheBox(new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("click SelectFormation4"), "click SelectPlay4", 200);
 		Assert.InRange(againstRuns, 47, 200);
 		Assert.InRange(againstPasses, 0, 45);
 	}
@@ -136,7 +136,7 @@ public class MatchTests
 	[Fact]
 	public void FourthDownAndATryForceTheSpecialTeamsFormationAndATryRefusesThePunt()
 	{
-		Match m = new Match().ReceiveKickoff();
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff();
 		Sack(Sack(Sack(m)));
 		Assert.Equal(4, Game.down);
 		Assert.StartsWith("4th & ", Session.Text("downAndDist"));
@@ -145,7 +145,7 @@ public class MatchTests
 		m.Do("click SelectPlay2");
 		Assert.Equal("punt", Game.playType);
 
-		m = new Match().ReceiveKickoff().Snap(5, 3).Do("collide ball user5").Move("user5", 0f, 48.5f).Do("wait 2.6");
+		m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Snap(5, 3).Do("collide ball user5").Move("user5", 0f, 48.5f).Do("wait 2.6");
 		Assert.True(Game.runningPat);
 		Assert.Equal(47f, Game.ballOn);
 		Assert.True(Session.Active("offPlayGraphics7"));
@@ -159,7 +159,7 @@ public class MatchTests
 	[Fact]
 	public void TheSnapWaitsForTheMenuAndTheClockRunsTenSecondsPastATackleInBounds()
 	{
-		Match m = new Match().ReceiveKickoff().Do("key space");
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("key space");
 		Assert.False(Game.playActive);
 		m.Do("click SelectFormation5", "click SelectPlay3", "key space");
 		Assert.False(Game.playActive);
@@ -178,7 +178,7 @@ public class MatchTests
 	[Fact]
 	public void AnIncompletePassOrARunOutOfBoundsStopsTheClockAtOnce()
 	{
-		Match m = new Match().ReceiveKickoff().Snap(5, 3).Do("wait 2").Move("ball", 19.5f, 20f, 1f).Do("wait 0.04");
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Snap(5, 3).Do("wait 2").Move("ball", 19.5f, 20f, 1f).Do("wait 0.04");
 		Assert.False(Game.playActive);
 		string stopped = Session.Text("clock");
 		m.Do("wait 3");
@@ -189,5 +189,62 @@ public class MatchTests
 		stopped = Session.Text("clock");
 		m.Do("wait 3");
 		Assert.Equal(stopped, Session.Text("clock"));
+	}
+
+	/// <summary>After the computer's snap its carrier holds the ball until the clock runs out, then a user defender tackles him.</summary>
+	static Match HoldToZeroAndTackle(Match m)
+	{
+		m.Do("collide ball comp5");
+		for (int i = 0; i < 100 && Session.Text("clock") != "0:00"; i++)
+			if (Game.ballHolder == null) m.Do("collide ball " + Match.Carrier()); else m.Do("wait 1");
+		Match.Sure(Match.Carrier());
+		return m.Tackle("user3", Match.Carrier()).Do("wait 3");
+	}
+
+	[Fact]
+	public void TheFirstHalfEndsAfterThePlayAtZeroAndTheSecondEndsTheGame()
+	{
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff().Do("key t");
+		Assert.False(Session.Active("timeouts2"));
+		m.Snap(5, 3).Do("collide ball user5").Move("user5", 0f, 48.5f).Do("wait 2.6", "click SelectFormation5", "click SelectPlay3", "wait 0.3", "key space", "collide ball user5");
+		Match.Sure("user5");
+		m.Tackle("comp0", "user5").Do("wait 2.6").KickOff();
+		Assert.Equal(6, Game.userScore);
+		// Fast-forward to 1:02 of the first half; the computer's QB holds the ball past 0:00.
+		Game.clockTimer = 238f;
+		m.Defend().Do("wait 2.5");
+		Assert.Equal("1:00 WARNING", Session.Text("staticText"));
+		Assert.False(Session.Active("halftimeBG"));
+		HoldToZeroAndTackle(m);
+		Assert.True(Session.Active("halftimeBG") && Session.Active("gameStats"));
+		Assert.Equal("START 2nd HALF", Session.Text("halftimeTxt"));
+		Assert.Equal("6", Session.Text("uScore"));
+		m.Do("click StartSecondHalf");
+		Assert.True(Enumerable.Range(0, 6).All(i => Session.Active("timeouts" + i)));
+		Assert.False(Session.Active("halftimeBG"));
+		// The computer kicked off the first half, so the user kicks off the second.
+		Assert.True(Game.userOnOffense && Session.Active("offPlayGraphics8"));
+
+		m.KickOff();
+		Game.clockTimer = 295f;
+		HoldToZeroAndTackle(m.Defend());
+		Assert.Equal("END GAME", Session.Text("halftimeTxt"));
+		Assert.True(Session.Active("endGamePSBtn") && Game.hudScript.gameIsOver);
+		Assert.StartsWith("audio Announcer(Clone) endGame", m.Lines.Last(l => l.Contains("Announcer")));
+		m.Do("click StartSecondHalf", "wait 1");
+		Assert.Equal("scene Title Screen", m.Lines.Last(l => l.StartsWith("scene")));
+	}
+
+	[Fact]
+	public void ATieAtTheEndOfTheSecondHalfPutsFiftyNineSecondsBack()
+	{
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff();
+		Game.clockTimer = 297f;
+		Sack(m).Do("wait 1", "click StartSecondHalf").KickOff();
+		Game.clockTimer = 295f;
+		HoldToZeroAndTackle(m.Defend());
+		Assert.StartsWith("0:5", Session.Text("clock"));
+		Assert.False(Session.Active("halftimeBG"));
+		Assert.True(Session.Active("playsBG"));
 	}
 }
