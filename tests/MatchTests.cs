@@ -247,4 +247,124 @@ public class MatchTests
 		Assert.False(Session.Active("halftimeBG"));
 		Assert.True(Session.Active("playsBG"));
 	}
+
+	[Fact]
+	public void TheUserCallsATimeoutBetweenPlaysOnceASnapAndNotAtTheSentinelTimes()
+	{
+		Match m = new Match().Do("click SelectKickReturn", "key t");
+		Assert.Equal(3, Game.userTimeouts);
+		m.ReceiveKickoff().Snap(5, 3).Do("key t");
+		Assert.Equal(3, Game.userTimeouts);
+		m.Do("collide ball user5");
+		Match.Sure("user5");
+		m.Tackle("comp0", "user5").Do("wait 2.6", "key t");
+		Assert.Equal(2, Game.userTimeouts);
+		Assert.False(Session.Active("timeouts2"));
+		Assert.True(Session.Active("timeouts1") && Session.Active("playsBG"));
+		Assert.Equal("TIMEOUT", Session.Text("staticText"));
+		m.Do("click CallTimeout");
+		Assert.Equal(2, Game.userTimeouts);
+		string stopped = Session.Text("clock");
+		m.Do("wait 5");
+		Assert.Equal(stopped, Session.Text("clock"));
+	}
+
+	[Fact]
+	public void TheComputerSpendsATimeoutLateInTheHalfWhenItsPlayEndsInBounds()
+	{
+		Match m = new Match().Do("click SelectKickoff").KickOff();
+		Game.clockTimer = 250f;
+		m.Defend().Do("collide ball comp5");
+		if (Game.ballHolder == null) m.Do("wait 0.6", "collide ball " + Match.Carrier());
+		Match.Sure(Match.Carrier());
+		m.Tackle("user3", Match.Carrier());
+		Assert.Equal(2, Game.compTimeouts);
+		Assert.False(Session.Active("timeouts5"));
+		Assert.Equal("TIMEOUT", Session.Text("staticText"));
+	}
+
+	[Fact]
+	public void KeysOpenTheGameStatsPlayerStatsAndMainMenu()
+	{
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff();
+		m.Do("click SelectFormation4", "click SelectPlay1", "key g");
+		Assert.True(Session.Active("gameStats"));
+		Assert.Equal("1", Session.Text("uTotalPlays"));
+		Assert.Equal("1", Session.Text("uRushingPlays"));
+		m.Do("key g");
+		Assert.False(Session.Active("gameStats"));
+		m.Do("key p");
+		Assert.True(Session.Active("playerStatsOff"));
+		m.Do("click ShowDefPlayerStats");
+		Assert.True(Session.Active("playerStatsDef") && !Session.Active("playerStatsOff"));
+		m.Do("key p");
+		Assert.False(Session.Active("playerStatsDef"));
+		m.Do("key m");
+		Assert.True(Session.Active("mainMenu"));
+		m.Do("key g");
+		Assert.True(Session.Active("gameStats") && !Session.Active("mainMenu"));
+	}
+
+	[Fact]
+	public void PlayerStatsShowTheCompletionPercentageAndThePasserRating()
+	{
+		var cases = new[] { (0, 0, 0, 0, 0, "0%", "0"), (10, 6, 80, 1, 0, "60%", "119"), (4, 4, 200, 4, 0, "100%", "158"), (10, 1, 10, 0, 3, "10%", "0") };
+		Match m = new Match().Do("click SelectKickReturn");
+		foreach (var (att, comp, yards, tds, ints, accuracy, rating) in cases)
+		{
+			Game.qbAtt = att;
+			Game.qbComp = comp;
+			Game.uPassYards = yards;
+			Game.qbTDs = tds;
+			Game.qbInts = ints;
+			m.Do("key p");
+			Assert.Equal(accuracy, Session.Text("qbAccur"));
+			Assert.Equal(rating, Session.Text("qbRating"));
+			Assert.Equal(yards.ToString(), Session.Text("qbYards"));
+			m.Do("key p");
+		}
+	}
+
+	[Fact]
+	public void TheSoundAndAnnouncerTogglesSilenceTheStadiumAndTheCommentary()
+	{
+		Match m = new Match().Do("click ToggleSound");
+		Assert.False(Session.Object("Stadium").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("OFF", Session.Text("soundLbl"));
+		m.Do("click ToggleSound");
+		Assert.True(Session.Object("Stadium").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("audio Stadium stadiumCrowd", m.Lines.Last());
+		m.Do("click ToggleAnnouncer", "wait 2");
+		Assert.Equal("OFF", Session.Text("announcerLbl"));
+		Assert.DoesNotContain(m.Lines, l => l.Contains("Announcer"));
+	}
+
+	[Fact]
+	public void ExitGameReturnsToTheTitleOrInSeasonModeToSeasonHomeWithTheFinalScore()
+	{
+		Match m = new Match().Do("click ExitGame", "wait 1");
+		Assert.Equal("scene Title Screen", m.Lines.Last(l => l.StartsWith("scene")));
+		m = new Match();
+		PersistentData.pd.gameType = "Season Mode";
+		m.Do("click ExitGame", "wait 1");
+		Assert.Equal("scene Season Home", m.Lines.Last(l => l.StartsWith("scene")));
+		Assert.False(PersistentData.pd.simulateWeek);
+		m = new Match();
+		PersistentData.pd.gameType = "Season Mode";
+		Game.userScore = 21;
+		Game.compScore = 17;
+		Game.hudScript.gameIsOver = true;
+		m.Do("click ExitGame", "wait 1");
+		Assert.Equal("scene Season Home", m.Lines.Last(l => l.StartsWith("scene")));
+		Assert.True(PersistentData.pd.simulateWeek);
+		Assert.Equal((21, 17), (PersistentData.pd.userScore, PersistentData.pd.compScore));
+	}
+
+	[Fact]
+	public void TheStudioAndStoreLinksPrintTheirPages()
+	{
+		Match m = new Match().Do("click OpenSollaNex", "click HUDScript.PlayMoreGames", "click OpenGreenlight");
+		Assert.Equal(new[] { "url http://www.studio.example/", "url http://publisher.example/MoreGames", "url http://steamcommunity.com/sharedfiles/filedetails/?id=308451595" },
+			m.Lines.Where(l => l.StartsWith("url")));
+	}
 }
