@@ -101,7 +101,7 @@ public class AnnouncerScript: MonoBehaviour {
 		float d = (mainScript.firstDown - mainScript.ballOn)/.4795f;
 		if(mainScript.down == 1){
 			// With the first-down line hidden, first down is announced as goal to go.
-			if(mainScript.firstDownLine.activeInHierarchy){
+			if(mainScript.firstDownLine.renderer.enabled){
 				PlayClip(firstDown[Random.Range(0,firstDown.Length-1)]);
 			}else{
 				PlayClip(firstGoal);
