@@ -76,6 +76,15 @@ public class Match : Session
 		return i >= 0 ? "comp" + i : "user" + Game.curUserPlayers.IndexOf(go);
 	}
 
+	/// <summary>On defence, after the computer's snap: its QB takes the ball and, on a run, the runner takes the toss.</summary>
+	public Match ComputerCarrier()
+	{
+		Defend().Do("collide ball comp5");
+		for (int i = 0; i < 100 && Game.playType == "run" && Game.ballHolder != null; i++) Do("wait 0.02");
+		if (Game.playType == "run") Do("collide ball " + Carrier());
+		return this;
+	}
+
 	/// <summary>Calls a play from the menu and snaps it once the menu is gone.</summary>
 	public Match Snap(int formation, int play)
 	{
