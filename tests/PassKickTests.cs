@@ -186,4 +186,188 @@ public class PassKickTests
 		Assert.Equal("INTERCEPTION", Session.Text("staticText"));
 		Assert.Contains("audio QBAudio crowdClips2", m.Lines);
 	}
+
+	[Fact]
+	public void TheKickMeterFixesThePowerThenTheAimAndTheKickFollowsBoth()
+	{
+		Match m = new Match().Do("click SelectKickoff", "click SelectPlay1", "wait 0.3");
+		Transform power = Session.Object("powerBar").transform, aim = Session.Object("aimBar").transform;
+		KickControlScript meter = Session.Object("kickControlBG").GetComponent<KickControlScript>();
+		Assert.True(Session.Active("kickBG"));
+		Assert.Equal(-234f + 16 * 3f, power.localPosition.y);
+		m.Do("wait 0.6");
+		Assert.Equal(-110f - 4 * 3f, power.localPosition.y);
+		m.Do("key space");
+		float y = power.localPosition.y, kickerPower = Game.curUserScriptRef[6].getKickingPower();
+		Assert.True(Session.Active("aimBar"));
+		m.Do("wait 0.2");
+		Assert.Equal(y, power.localPosition.y);
+		// The aim swings faster the less accurate the kicker: 1 + (100 - accuracy) / 50 degrees a frame.
+		float step = 1f + (100 - Game.curUserScriptRef[6].getKickingAccuracy()) * 0.02f;
+		Assert.Equal(360f - 11 * step, aim.eulerAngles.z, 2);
+		m.Do("key space");
+		Assert.True(Game.playActive);
+		float angle = meter.getKickAngle();
+		m.Do("anim user6 KickBallEnd", "wait 0.02");
+		Vector3 landing = Session.Object("landingSpot").transform.position;
+		Assert.Equal(angle / 3f + Game.ballOnHash, landing.x, 3);
+		Assert.Equal(Game.ballOn + (kickerPower + (124f - (Mathf.Abs(y) - 110f)) / 1.24f) / 2f / 3.5f + 2f, landing.z, 2);
+		Assert.False(Session.Active("kickBG"));
+	}
+
+	[Fact]
+	public void AnOnsideKickStartsFromTheOnsideAngleAndGoesOnTheFirstPress()
+	{
+		Match m = new Match().Do("click SelectKickoff", "click SelectPlay3", "wait 0.3");
+		Assert.True(Game.onsideKick);
+		Assert.Equal(317f, Session.Object("aimBar").transform.eulerAngles.z, 2);
+		m.Do("key space");
+		Assert.True(Game.playActive);
+	}
+
+	/// <summary>Fourth down after three sacks from the user's 38, then the field goal unit.</summary>
+	static Match FieldGoal(float returnedTo)
+	{
+		Match m = Offense(returnedTo);
+		for (int i = 0; i < 3; i++)
+		{
+			m.Snap(5, 3).Do("collide ball user5");
+			Match.Sure("user5");
+			m.Tackle("comp0", "user5").Do("wait 2.6");
+		}
+		return m.Do("click SelectPlay1", "wait 0.3", "key space", "key space", "collide ball user5", "anim user6 KickBallEnd", "wait 0.02");
+	}
+
+	[Fact]
+	public void AFieldGoalBetweenThePostsAndHighEnoughScoresThreeAndTheBallChangesHands()
+	{
+		Match m = FieldGoal(5f);
+		Assert.Equal(5, Game.ballState);
+		m.Move("ball", 1f, 53.1f, 1.7f).Do("wait 0.04");
+		Assert.Equal("IT'S GOOD", Session.Text("staticText"));
+		m.Do("wait 2.6");
+		Assert.Equal(3, Game.userScore);
+		Assert.True(Game.userOnOffense && Session.Active("offPlayGraphics8"));
+
+		m = FieldGoal(5f);
+		float spot = Game.ballOn;
+		m.Move("ball", 1f, 53.1f, 1.5f).Do("wait 0.04");
+		Assert.Equal("NO GOOD", Session.Text("staticText"));
+		m.Do("wait 2.6");
+		Assert.Equal(0, Game.userScore);
+		Assert.False(Game.userOnOffense);
+		Assert.Equal(48f - spot, Game.ballOn, 2);
+
+		m = FieldGoal(5f).Move("ball", 0f, 40f, 0.1f).Do("wait 0.04");
+		Assert.Equal("NO GOOD", Session.Text("staticText"));
+	}
+
+	/// <summary>The user's opening kickoff, kicked.</summary>
+	static Match Kicked(int play = 1, string pause = "wait 0.3")
+	{
+		return new Match().Do("click SelectKickoff", "click SelectPlay" + play, pause, "key space", "key space", "anim user6 KickBallEnd", "wait 0.02");
+	}
+
+	[Fact]
+	public void AKickoffShowsWhereItComesDownAndTheReturnerTakesItThere()
+	{
+		// Once the kickoff call is over, the first kickoff of the game has its own.
+		Match m = Kicked(1, "wait 2.1");
+		Vector3 landing = Session.Object("landingSpot").transform.position;
+		Assert.True(Game.landingSpot.renderer.enabled);
+		Assert.Equal(landing, Session.Object("comp9").transform.position);
+		Assert.Contains(m.Lines, l => l.StartsWith("audio Announcer(Clone) firstKickoff"));
+		m.Move("ball", landing.x, landing.z, 1.5f).Do("collide ball comp9");
+		Assert.Same(Game.curCompPlayers[9], Game.ballHolder);
+		Assert.True(Game.turnover);
+		Match.Sure("comp9");
+		m.Move("comp9", 0f, 30f).Tackle("user3", "comp9").Do("wait 2.6");
+		Assert.False(Game.userOnOffense);
+		Assert.Equal(18f, Game.ballOn, 0);
+	}
+
+	[Fact]
+	public void AKickNobodyCatchesGoesLiveWhereItLandsForAPlayerOnHisFeet()
+	{
+		Match m = Kicked();
+		Vector3 landing = Session.Object("landingSpot").transform.position;
+		m.Move("ball", landing.x, landing.z, 0.1f).Do("wait 0.04");
+		Assert.Equal(6, Game.ballState);
+		Assert.False(Game.landingSpot.renderer.enabled);
+		m.Do("anim comp2 Idle", "collide ball comp2");
+		Assert.Same(Game.curCompPlayers[2], Game.ballHolder);
+	}
+
+	[Fact]
+	public void AKickoffOutOfBoundsOrAPuntPastFortyEightEndsThePlay()
+	{
+		Match m = Kicked().Move("ball", 13f, 30f, 1f).Do("wait 0.04");
+		Assert.False(Game.playActive);
+		m.Do("wait 2.6");
+		Assert.False(Game.userOnOffense);
+		Assert.Equal(16.8f, Game.ballOn);
+
+		m = Offense();
+		for (int i = 0; i < 3; i++)
+		{
+			m.Snap(5, 3).Do("collide ball user5");
+			Match.Sure("user5");
+			m.Tackle("comp0", "user5").Do("wait 2.6");
+		}
+		m.Do("click SelectPlay2", "wait 0.3", "key space", "key space", "collide ball user6", "anim user6 KickBallEnd", "wait 0.02").Move("ball", 0f, 48.5f, 1f).Do("wait 0.04");
+		Assert.False(Game.playActive);
+		m.Do("wait 2.6");
+		Assert.False(Game.userOnOffense);
+		Assert.Equal(9.6f, Game.ballOn, 2);
+	}
+
+	[Fact]
+	public void TheComputersPuntPutsTheUsersReturnerUnderIt()
+	{
+		Match m = new Match().Do("click SelectKickoff").KickOff(25f);
+		Game.down = 3;
+		m.ComputerCarrier();
+		Match.Sure(Match.Carrier());
+		m.Move(Match.Carrier(), 0f, Game.ballOn).Tackle("user3", Match.Carrier()).Do("wait 2.6");
+		Assert.Equal("OFFENSE: PUNT", Session.Text("formationHelpTxt"));
+		m.Do("click SelectPlay3").UntilSnap().Do("collide ball comp6", "anim comp6 KickBallEnd", "wait 0.02");
+		Vector3 landing = Session.Object("landingSpot").transform.position;
+		Assert.Same(Game.curUserPlayers[9], Game.userPlayer);
+		Assert.Equal(Mathf.Min(landing.z + 0.5f, 43.1f), Session.Object("user9").transform.position.z, 3);
+		m.Move("ball", landing.x, landing.z, 1.5f).Do("collide ball user9");
+		Assert.Same(Game.curUserPlayers[9], Game.ballHolder);
+	}
+
+	[Fact]
+	public void EitherSideRecoversAnOnsideKick()
+	{
+		Match m = Kicked(3).Do("collide ball user3");
+		Assert.Same(Game.curUserPlayers[3], Game.ballHolder);
+		Assert.False(Game.turnover);
+		Match.Sure("user3");
+		m.Tackle("comp3", "user3").Do("wait 2.6");
+		Assert.True(Game.userOnOffense && Session.Active("offPlayHeader"));
+		Assert.Equal(1, Game.down);
+
+		m = Kicked(3).Do("collide ball comp3");
+		Assert.True(Game.ballHolder == Game.curCompPlayers[3] && Game.turnover || Game.ballState == 6);
+	}
+
+	[Fact]
+	public void TheComputerKicksOnsideWhenItTrailsInTheLastMinute()
+	{
+		Match m = Offense();
+		Game.clockTimer = 298f;
+		m.Snap(5, 3).Do("collide ball user5");
+		Match.Sure("user5");
+		m.Tackle("comp0", "user5").Do("wait 2.6", "wait 1", "click StartSecondHalf").KickOff(46f);
+		Game.clockTimer = 250f;
+		m.ComputerCarrier();
+		Match.Sure(Match.Carrier());
+		m.Move(Match.Carrier(), 0f, -0.5f).Tackle("user3", Match.Carrier()).Do("wait 2.6");
+		Assert.Equal((2, 0), (Game.userScore, Game.compScore));
+		Assert.True(Session.Active("defPlayGraphics8"));
+		m.Do("click SelectPlay2");
+		Assert.True(Game.onsideKick);
+	}
 }
