@@ -906,7 +906,7 @@ public class GameSetup : MonoBehaviour
                         
                         announcerScript.PlayQbSccrambling();
                         ballHolderAnim.SetInteger(hash.stanceInt, 0);
-                        enableAllBlockers(curUserScriptRef);
+                        enableAllBlockers(userOnOffense ? curUserScriptRef : curCompScriptRef);
                     }
                 }
             }

@@ -170,6 +170,15 @@ public class PassKickTests
 	}
 
 	[Fact]
+	public void TheComputersQuarterbackWhoRunsPastTheLineHasHisTeammatesBlock()
+	{
+		Match m = ComputerPass().Move("comp5", 0f, Game.ballOn + 1f).Do("wait 0.04");
+		Assert.True(Game.convergeOnBall);
+		Assert.All(Game.curCompScriptRef, p => Assert.Equal(1, p.blockType));
+		Assert.All(Game.curUserScriptRef, p => Assert.Equal(0, p.blockType));
+	}
+
+	[Fact]
 	public void TheUsersDefenderGoesForTheInterception()
 	{
 		Match m = OnlyWide(ComputerPass(), 9, 8f, Game.ballOn + 4f).Move("user0", 0f, Game.ballOn + 10f);
