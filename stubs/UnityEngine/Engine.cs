@@ -209,6 +209,7 @@ namespace UnityEngine
 			SceneName = null;
 			frames = 0;
 			Input.Reset();
+			PlayerPrefs.Reload();
 		}
 
 		/// <summary>Destroys the scene's objects but those kept by DontDestroyOnLoad, then builds the named scene.</summary>

@@ -255,6 +255,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Forgets what was read, so the next call reads the file again, as a new run does.</summary>
+		internal static void Reload() { loadedFrom = null; }
+
 		static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedFrom)));
