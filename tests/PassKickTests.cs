@@ -108,6 +108,10 @@ public class PassKickTests
 		Assert.Equal(1, Game.qbInts);
 		Assert.Equal(1, Game.uTurnovers);
 		Assert.Equal("INTERCEPTION", Session.Text("staticText"));
+		// After the turnover the user tackles with the player he was given.
+		Match.Sure("comp9");
+		m.Tackle(Slot(Game.userPlayer), "comp9");
+		Assert.False(Game.playActive);
 	}
 
 	[Fact]
@@ -178,16 +182,27 @@ public class PassKickTests
 		Assert.All(Game.curUserScriptRef, p => Assert.Equal(0, p.blockType));
 	}
 
-	[Fact]
-	public void TheUsersDefenderGoesForTheInterception()
+	/// <summary>The computer throws to its one open receiver and the user's defender is under the ball.</summary>
+	static Match UnderTheBall(int catching)
 	{
 		Match m = OnlyWide(ComputerPass(), 9, 8f, Game.ballOn + 4f).Move("user0", 0f, Game.ballOn + 10f);
 		for (int i = 0; i < 20 && !Game.throwStarted; i++) m.Do("wait 0.1");
 		m.Do("anim comp5 QBThrowEnd", "wait 0.02");
-		Match.Ai("user0").catching = 100;
+		Match.Ai("user0").catching = catching;
 		Vector3 d = Game.passDestination;
-		m.Move("user0", d.x, d.z + 0.5f).Do("anim user0 Idle").Move("ball", d.x, d.z - 1f, 1.2f).Do("wait 0.04");
+		return m.Move("user0", d.x, d.z + 0.5f).Do("anim user0 Idle").Move("ball", d.x, d.z - 1f, 1.2f).Do("wait 0.04");
+	}
+
+	[Fact]
+	public void TheUsersDefenderGoesForTheInterceptionOrKnocksItDown()
+	{
+		Match m = UnderTheBall(-60);
 		Assert.True(Match.Ai("user0").caughtAnim);
+		m.Do("collide ball user0");
+		Assert.Null(Game.ballHolder);
+		Assert.Equal(1, Game.knockdowns[Match.Ai("user0").statsIndex]);
+
+		m = UnderTheBall(100);
 		m.Do("collide ball user0");
 		Assert.Same(Game.curUserPlayers[0], Game.ballHolder);
 		Assert.Equal(1, Game.userInts);
