@@ -22,7 +22,8 @@ namespace UnityEngine
 
 		public static string SceneName { get; private set; }
 
-		static readonly List<GameObject> objects = new List<GameObject>();
+		/// <summary>The scene's objects and those kept from earlier scenes; Destroy takes an object out at once.</summary>
+		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
@@ -33,8 +34,8 @@ namespace UnityEngine
 
 		internal static double Now { get { return frames * (double)FrameTime; } }
 
-		/// <summary>The live objects of the scene, with those kept from earlier scenes.</summary>
-		public static List<GameObject> Objects { get { return objects.FindAll(go => !go.destroyed); } }
+		/// <summary>A copy of the live objects of the scene, with those kept from earlier scenes.</summary>
+		public static List<GameObject> Objects { get { return new List<GameObject>(objects); } }
 
 		internal static void Register(GameObject go)
 		{
@@ -51,6 +52,13 @@ namespace UnityEngine
 			foreach (Transform child in root.transform.children) MakePrefab(child.gameObject);
 		}
 
+		/// <summary>A component was added: the per-frame list takes it in, and a script in a running scene wakes.</summary>
+		internal static void Added(GameObject go)
+		{
+			scriptsChanged = true;
+			AwakeTree(go);
+		}
+
 		internal static void DestroyObject(GameObject go)
 		{
 			if (go.destroyed) return;
@@ -65,7 +73,6 @@ namespace UnityEngine
 		/// <summary>Calls Awake on the scripts of an active scene object and its children that have not woken.</summary>
 		internal static void AwakeTree(GameObject go)
 		{
-			scriptsChanged = true;
 			if (loading || !go.inScene || !go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
 			{

@@ -90,7 +90,7 @@ namespace UnityEngine
 			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
-			Engine.AwakeTree(this);
+			Engine.Added(this);
 			return c;
 		}
 
@@ -102,7 +102,7 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (GameObject go in Engine.Objects)
+			foreach (GameObject go in Engine.objects)
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}

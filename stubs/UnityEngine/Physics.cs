@@ -135,7 +135,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float best = float.MaxValue, d;
-			foreach (GameObject go in Engine.Objects)
+			foreach (GameObject go in Engine.objects)
 			{
 				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
 				foreach (Component c in go.components)
