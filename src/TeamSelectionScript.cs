@@ -280,8 +280,8 @@ public class TeamSelectionScript : MonoBehaviour {
 	public void SetTeamChoice () {
 		
 		// In season mode only one team is chosen, so the team index is saved and the opponent step
-		// is skipped.
-		if (selectingTeam == 1) {
+		// is skipped. Neither step finishes until a team is hovered.
+		if (selectingTeam == 1 && PersistentData.pd.userTeamIndex != -1) {
 			if (PersistentData.pd.gameType == "Quick Match") {
 				selectingTeam = 2;
 				instructions.text = "SELECT YOUR OPPONENT";

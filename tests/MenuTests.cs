@@ -96,7 +96,10 @@ public class MenuTests
 	[Fact]
 	public void QuickMatchPicksAnOpponentOtherThanTheUserThenADifficultyAndLoadsTheMatch()
 	{
-		Session s = new Session("Title Screen").Do("click PlayQuickMatch", "wait 1", "click Hover3", "click SetTeamChoice");
+		// Nothing is chosen until a team is hovered.
+		Session s = new Session("Title Screen").Do("click PlayQuickMatch", "wait 1", "click SetTeamChoice");
+		Assert.Equal("SELECT YOUR TEAM", Session.Text("instructions"));
+		s.Do("click Hover3", "click SetTeamChoice");
 		Assert.Equal("SELECT YOUR OPPONENT", Session.Text("instructions"));
 		s.Do("click Hover3", "click SetTeamChoice");
 		Assert.Equal("SELECT YOUR OPPONENT", Session.Text("instructions"));
