@@ -124,6 +124,9 @@ public class PlaySelection : MonoBehaviour {
 			// Kickoff uses slot 8 of the graphics arrays; slots 7 and 8 sit outside the flippable
 			// range, so the flip buttons are hidden for them.
 			i = 8;
+		} else if (i < 7) {
+			// The same tables as SelectFormation1-7.
+			formation = new short[][][][] {plays.goalLinePlays, plays.iFormPlays, plays.splitBackPlays, plays.singleBackPlays, plays.shotgunPlays, plays.tripsPlays, plays.spreadPlays}[i];
 		}
 
 		SelectOffFormation(i);
@@ -139,6 +142,9 @@ public class PlaySelection : MonoBehaviour {
 		UnFlipPlays();
 		if (i == 7) {
 			formation = plays.specialDefPlays;
+		} else if (i < 7) {
+			// The same tables as SelectFormation9-15.
+			formation = new short[][][][] {plays.sixTwoPlays, plays.fiveThreePlays, plays.fourFourPlays, plays.fourThreePlays, plays.threeFourPlays, plays.nicklePlays, plays.dimePlays}[i];
 		}
 		
 		SelectDefFormation(i);

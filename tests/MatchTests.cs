@@ -102,6 +102,21 @@ public class MatchTests
 		Assert.StartsWith("OFFENSE: ", Session.Text("formationHelpTxt"));
 	}
 
+	[Fact]
+	public void AFormationForcedOntoTheMenuOffersItsOwnPlays()
+	{
+		// Shotgun's third play is a pass; single back's, which the menu opens with, a run.
+		Match m = new Match().Do("click SelectKickReturn").ReceiveKickoff();
+		Game.playsSelection.ForceOffFormation(4);
+		m.Do("click SelectPlay3");
+		Assert.Equal("pass", Game.playType);
+		// Slot 3 is the fourth lineman, at 2.5, in the 4-3 the menu opens with, and a linebacker, at -3, in the 3-4.
+		m = new Match().Do("click SelectKickoff").KickOff();
+		Game.playsSelection.ForceDefFormation(4);
+		m.Do("click SelectPlay1");
+		Assert.Equal(Game.ballOnHash - 3f, Game.curUserPlayers[3].transform.position.x, 3);
+	}
+
 	/// <summary>How many of the next calls of the same play meet eight defenders within a yard of the line.</summary>
 	static int EightInTheBox(Match m, string play, int calls)
 	{
