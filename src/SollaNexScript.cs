@@ -14,7 +14,7 @@ public class SollaNexScript : MonoBehaviour {
 
 	public void FaceDirection(GameObject objectTurning, Vector3 turnTowards){
 		Vector3 xzTurnTowards = new Vector3(turnTowards.x,0,turnTowards.z);
-		Vector3 relativePos = xzTurnTowards - objectTurning.transform.position;
+		Vector3 relativePos = xzTurnTowards - new Vector3(objectTurning.transform.position.x,0,objectTurning.transform.position.z);
 		// LookRotation needs a nonzero direction, so the turn is skipped when the target is
 		// directly at the object.
 		if(relativePos !=new Vector3(0,0,0)){

@@ -36,6 +36,8 @@ public class PlayTests
 		m.Do("wait 0.1");
 		Assert.Null(Game.ballHolder);
 		Assert.Equal(3, Game.ballState);
+		// Tossed from hand height, the ball turns towards the runner without tipping.
+		Assert.Equal(0f, Game.ball.transform.eulerAngles.x);
 		m.Do("collide ball user6");
 		Assert.Same(Game.curUserPlayers[6], Game.ballHolder);
 		Assert.Same(Game.curUserPlayers[6], Game.userPlayer);
