@@ -634,8 +634,8 @@ public class PlayerAI : MonoBehaviour {
 						float tAngConverted = Mathf.Abs(conv1-conv2);
 
 						// A side hit counts as type 2 when the tackler's heading falls within 10
-						// to 180 degrees past the carrier's heading, and type 3 otherwise.
-						// Wrap-around is handled above 360 only.
+						// to 180 degrees past the carrier's heading, and type 3 otherwise. A
+						// window that wraps past 360 ends below its start.
 						float foreStart = savedBHAng + 10f;
 						if(foreStart > 360f)
 							foreStart -= 360f;
@@ -644,7 +644,7 @@ public class PlayerAI : MonoBehaviour {
 						if(foreEnd > 360f)
 							foreEnd -= 360f;
 
-						if(savedTackleAng > foreStart && savedTackleAng <= foreEnd)
+						if(foreStart < foreEnd ? savedTackleAng > foreStart && savedTackleAng <= foreEnd : savedTackleAng > foreStart || savedTackleAng <= foreEnd)
 						{
 							mainScript.ballHolderScript.setTackleType(2);
 						}
@@ -915,7 +915,7 @@ public class PlayerAI : MonoBehaviour {
 						if(meleeEnd > 360f)
 							meleeEnd -= 360f;
 						
-						if(savedTackleAng > meleeStart && savedTackleAng <= meleeEnd)
+						if(meleeStart < meleeEnd ? savedTackleAng > meleeStart && savedTackleAng <= meleeEnd : savedTackleAng > meleeStart || savedTackleAng <= meleeEnd)
 						{
 							mainScript.ballHolderScript.setTackleType(2);
 						}

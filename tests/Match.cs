@@ -32,11 +32,11 @@ public class Match : Session
 		return this;
 	}
 
-	/// <summary>The tackler runs up to the carrier, dives, and lands in the Tackle state.</summary>
-	public Match Tackle(string tackler, string carrier)
+	/// <summary>The tackler runs up to the carrier (from his right, and ahead or behind by dz), dives, and lands in the Tackle state.</summary>
+	public Match Tackle(string tackler, string carrier, float dz = 0.3f)
 	{
 		Vector3 p = Object(carrier).transform.position;
-		return Move(tackler, p.x + 0.3f, p.z + 0.3f).Do("anim " + tackler + " Locomotion", "wait 0.04", "anim " + tackler + " Tackle", "wait 0.04");
+		return Move(tackler, p.x + 0.3f, p.z + dz).Do("anim " + tackler + " Locomotion", "wait 0.04", "anim " + tackler + " Tackle", "wait 0.04");
 	}
 
 	/// <summary>The carrier can neither break a tackle nor fumble: the rolls are not what the test is about.</summary>

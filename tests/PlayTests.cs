@@ -91,6 +91,12 @@ public class PlayTests
 		Assert.False(Game.playActive);
 		Assert.True(Match.Ai("user6").isTackled);
 		Assert.StartsWith("audio Player(Clone) playerSounds", Last(m, "audio Player"));
+		// A runner heading left (past 180 degrees), hit from behind on his left, goes down sideways (type 2).
+		m = Offense().Snap(4, 1).Do("collide ball user5", "wait 0.6", "collide ball user6", "anim user6 Locomotion", "axis -1 0", "wait 1", "axis 0 0");
+		Match.Sure("user6");
+		Assert.InRange(Session.Object("user6").transform.eulerAngles.y, 260f, 280f);
+		m.Tackle("comp4", "user6", -0.3f);
+		Assert.Equal(2, Match.Ai("user6").getAnimator().GetInteger("TackleType"));
 	}
 
 	static bool Shaking()
