@@ -2148,7 +2148,7 @@ public class GameSetup : MonoBehaviour
                         float dif = yardsTravel * 0.4f + yardsTravel * yardsTravel * 0.008f;
                         if(curCompPlayers[r].transform.position.z < ballOn) { dif = 1f; }
                         Vector3 dest = curCompPlayers[r].transform.position + curCompPlayers[r].transform.forward * dif;
-                        if(dest.z > 52.5f) { dest = new Vector3(passDestination.x, 0f, 52.5f); }
+                        if(dest.z > 52.5f) { dest = new Vector3(dest.x, 0f, 52.5f); }
 
                         float minDist22 = minDist * 1f;
                         bool stillOpen = true;

@@ -139,11 +139,11 @@ public class PassKickTests
 		Assert.All(Game.curUserScriptRef, p => Assert.True(p.lookForBlockers));
 	}
 
-	static Match ComputerPass()
+	static Match ComputerPass(float returnedTo = 25f)
 	{
 		Match m = null;
 		for (int seed = 1; seed < 20 && (m == null || Game.playType != "pass"); seed++)
-			m = new Match(seed).Do("click SelectKickoff").KickOff().Defend().Do("collide ball comp5");
+			m = new Match(seed).Do("click SelectKickoff").KickOff(returnedTo).Defend().Do("collide ball comp5");
 		return m;
 	}
 
@@ -171,6 +171,12 @@ public class PassKickTests
 		m.Do("anim comp5 QBThrowEnd", "wait 0.02");
 		Assert.Equal(2, Game.ballState);
 		Assert.Same(Game.curCompPlayers[8], Game.passTarget);
+		// From a deep drop, a receiver near the goal line is led past the back of the end zone:
+		// the throw is held at the back line, still out wide with him.
+		m = ComputerPass(5f);
+		OnlyWide(m, 9, 8f, Game.ballOn + 2f).Move("user0", -10f, Game.ballOn - 5f).Move("comp5", 0f, Game.ballOn - 12f);
+		for (int i = 0; i < 20 && !Game.throwStarted; i++) m.Do("wait 0.1");
+		Assert.InRange(Game.passDestination.x, 6f, 10f);
 	}
 
 	[Fact]
