@@ -87,7 +87,7 @@ public class AnnouncerScript: MonoBehaviour {
 	}
 	
 	public void PlayGameIntro () {
-		PlayClip(gameIntro[Random.Range(0,gameIntro.Length-1)]);
+		PlayClip(gameIntro[Random.Range(0,gameIntro.Length)]);
 	}
 
 	public void PlayPlayoffIntro (int round) {
@@ -102,7 +102,7 @@ public class AnnouncerScript: MonoBehaviour {
 		if(mainScript.down == 1){
 			// With the first-down line hidden, first down is announced as goal to go.
 			if(mainScript.firstDownLine.renderer.enabled){
-				PlayClip(firstDown[Random.Range(0,firstDown.Length-1)]);
+				PlayClip(firstDown[Random.Range(0,firstDown.Length)]);
 			}else{
 				PlayClip(firstGoal);
 			}
@@ -115,7 +115,7 @@ public class AnnouncerScript: MonoBehaviour {
 			}else if(d < 4){
 			PlayClip(secondShort);
 			}else{
-			PlayClip(secondDown[Random.Range(0,secondDown.Length-1)]);
+			PlayClip(secondDown[Random.Range(0,secondDown.Length)]);
 			}
 		}else if(mainScript.down == 3){
 		   if(d > 12){
@@ -123,67 +123,67 @@ public class AnnouncerScript: MonoBehaviour {
 			}else if(d < 4){
 			PlayClip(thirdShort);
 			}else{
-			PlayClip(thirdDown[Random.Range(0,thirdDown.Length-1)]);
+			PlayClip(thirdDown[Random.Range(0,thirdDown.Length)]);
 			}
 		}else{
 		   // Fourth down has no long clip, so 4 yards or more uses the generic pool.
 		   if(d < 4){
 			PlayClip(fourthShort);
 			}else{
-		    PlayClip(fourthDown[Random.Range(0,fourthDown.Length-1)]);
+		    PlayClip(fourthDown[Random.Range(0,fourthDown.Length)]);
 			}
 		}
 	}
 
 	public void PlayTwoPointConSel(){
-		PlayClip(twoPointConSel[Random.Range(0,twoPointConSel.Length-1)]);
+		PlayClip(twoPointConSel[Random.Range(0,twoPointConSel.Length)]);
 	}
 
 	public void PlayMadeTwoPointCon(){
-		PlayClip(madeTwoPointCon[Random.Range(0,madeTwoPointCon.Length-1)]);
+		PlayClip(madeTwoPointCon[Random.Range(0,madeTwoPointCon.Length)]);
 	}	
 
 	public void PlayFailedTwoPointCon(){
-		PlayClip(failedTwoPointCon[Random.Range(0,failedTwoPointCon.Length-1)]);
+		PlayClip(failedTwoPointCon[Random.Range(0,failedTwoPointCon.Length)]);
 	}
 	
 	public void PlayFailed4thDownCon(){
-		PlayClip(failed4thDownCon[Random.Range(0,failed4thDownCon.Length-1)]);
+		PlayClip(failed4thDownCon[Random.Range(0,failed4thDownCon.Length)]);
 	}
 	 
 	public void PlayBigHit() {
-		PlayClip(bigHits[Random.Range(0,bigHits.Length-1)]);
+		PlayClip(bigHits[Random.Range(0,bigHits.Length)]);
 	}
 	
 	public void PlayBlitz () {
-		PlayClip(blitz[Random.Range(0,blitz.Length-1)]);
+		PlayClip(blitz[Random.Range(0,blitz.Length)]);
 	}
 	
 	public void PlayBulletPass () {
-		PlayClip(bulletPass[Random.Range(0,bulletPass.Length-1)]);
+		PlayClip(bulletPass[Random.Range(0,bulletPass.Length)]);
 	}
 	
 	public void PlayCompletedLong () {
-		PlayClip(completedLong[Random.Range(0,completedLong.Length-1)]);
+		PlayClip(completedLong[Random.Range(0,completedLong.Length)]);
 	}
 	
 	public void PlayCompletedPass () {
-		PlayClip(completedPass[Random.Range(0,completedPass.Length-1)]);
+		PlayClip(completedPass[Random.Range(0,completedPass.Length)]);
 	}
 	
 	public void PlayDeflectedPass () {
 		// Stopping first lets this clip replace running commentary, since PlayClip skips while
 		// audio plays.
 		audio.Stop();
-		PlayClip(deflectedPass[Random.Range(0,deflectedPass.Length-1)]);
+		PlayClip(deflectedPass[Random.Range(0,deflectedPass.Length)]);
 	}
 	
 	public void PlayDroppedPass () {
-		PlayClip(droppedPass[Random.Range(0,droppedPass.Length-1)]);
+		PlayClip(droppedPass[Random.Range(0,droppedPass.Length)]);
 	}
 	
 	public void PlayEndGame () {
-		PlayClip(endGame[Random.Range(0,endGame.Length-1)]);
+		PlayClip(endGame[Random.Range(0,endGame.Length)]);
 	}
 
 	public void PlayWonAxisBowl () {
@@ -193,119 +193,119 @@ public class AnnouncerScript: MonoBehaviour {
 	}
 	
 	public void PlayFgAttempt () {
-		PlayClip(fgAttempt[Random.Range(0,fgAttempt.Length-1)]);
+		PlayClip(fgAttempt[Random.Range(0,fgAttempt.Length)]);
 	}
 	
 	public void PlayFgSelection () {
-		PlayClip(fgSelection[Random.Range(0,fgSelection.Length-1)]);
+		PlayClip(fgSelection[Random.Range(0,fgSelection.Length)]);
 	}
 	
 	public void PlayFirstKickoff () {
-		PlayClip(firstKickoff[Random.Range(0,firstKickoff.Length-1)]);
+		PlayClip(firstKickoff[Random.Range(0,firstKickoff.Length)]);
 	}
 	
 	public void PlayFumble () {
 		// Stop first so the fumble call interrupts current commentary.
 		audio.Stop();
-		PlayClip(fumble[Random.Range(0,fumble.Length-1)]);
+		PlayClip(fumble[Random.Range(0,fumble.Length)]);
 	}
 	
 	public void PlayHandoff () {
-		PlayClip(handoff[Random.Range(0,handoff.Length-1)]);
+		PlayClip(handoff[Random.Range(0,handoff.Length)]);
 	}
 	
 	public void PlayIncomplete () {
 		print("playing inc");
-		PlayClip(incomplete[Random.Range(0,incomplete.Length-1)]);
+		PlayClip(incomplete[Random.Range(0,incomplete.Length)]);
 	}
 	
 	public void PlayInterception () {
 		print("playing int");
-		PlayClip(interception[Random.Range(0,interception.Length-1)]);
+		PlayClip(interception[Random.Range(0,interception.Length)]);
 	}
 	
 	public void PlayKickoffSelection () {
-		PlayClip(kickoffSelection[Random.Range(0,kickoffSelection.Length-1)]);
+		PlayClip(kickoffSelection[Random.Range(0,kickoffSelection.Length)]);
 	}
 	
 	public void PlayLongPass () {
-		PlayClip(longPass[Random.Range(0,longPass.Length-1)]);
+		PlayClip(longPass[Random.Range(0,longPass.Length)]);
 	}
 	
 	public void PlayMadeFG () {
-		PlayClip(madeFG[Random.Range(0,madeFG.Length-1)]);
+		PlayClip(madeFG[Random.Range(0,madeFG.Length)]);
 	}
 	
 	public void PlayMissedFG () {
-		PlayClip(missedFG[Random.Range(0,missedFG.Length-1)]);
+		PlayClip(missedFG[Random.Range(0,missedFG.Length)]);
 	}
 	
 	public void PlayNormalTackle () {
-		PlayClip(normalTackle[Random.Range(0,normalTackle.Length-1)]);
+		PlayClip(normalTackle[Random.Range(0,normalTackle.Length)]);
 	}
 	
 	public void PlayPassPlayStart () {
-		PlayClip(passPlayStart[Random.Range(0,passPlayStart.Length-1)]);
+		PlayClip(passPlayStart[Random.Range(0,passPlayStart.Length)]);
 	}
 	
 	public void PlayPlayOverAfterLongGain () {
-		PlayClip(playOverAfterLongGain[Random.Range(0,playOverAfterLongGain.Length-1)]);
+		PlayClip(playOverAfterLongGain[Random.Range(0,playOverAfterLongGain.Length)]);
 	}
 	
 	public void PlayPuntSelection () {
-		PlayClip(puntSelection[Random.Range(0,puntSelection.Length-1)]);
+		PlayClip(puntSelection[Random.Range(0,puntSelection.Length)]);
 	}
 	
 	public void PlayQbInPocket () {
-		PlayClip(qbInPocket[Random.Range(0,qbInPocket.Length-1)]);
+		PlayClip(qbInPocket[Random.Range(0,qbInPocket.Length)]);
 	}
 	
 	public void PlayQbSccrambling () {
-		PlayClip(qbSccrambling[Random.Range(0,qbSccrambling.Length-1)]);
+		PlayClip(qbSccrambling[Random.Range(0,qbSccrambling.Length)]);
 	}
 	
 	public void PlayRunningOOB () {
-		PlayClip(runningOOB[Random.Range(0,runningOOB.Length-1)]);
+		PlayClip(runningOOB[Random.Range(0,runningOOB.Length)]);
 	}
 	
 	public void PlayRunningWithBall () {
-		PlayClip(runningWithBall[Random.Range(0,runningWithBall.Length-1)]);
+		PlayClip(runningWithBall[Random.Range(0,runningWithBall.Length)]);
 	}
 	
 	public void PlaySacked () {
-		PlayClip(sacked[Random.Range(0,sacked.Length-1)]);
+		PlayClip(sacked[Random.Range(0,sacked.Length)]);
 	}
 	
 	public void PlaySafety () {
 		// Stop first so the safety call interrupts current commentary.
 		audio.Stop();
-		PlayClip(safety[Random.Range(0,safety.Length-1)]);
+		PlayClip(safety[Random.Range(0,safety.Length)]);
 	}
 	
 	public void PlayScreenPass () {
-		PlayClip(screenPass[Random.Range(0,screenPass.Length-1)]);
+		PlayClip(screenPass[Random.Range(0,screenPass.Length)]);
 	}
 	
 	public void PlayShortPass () {
-		PlayClip(shortPass[Random.Range(0,shortPass.Length-1)]);
+		PlayClip(shortPass[Random.Range(0,shortPass.Length)]);
 	}
 	
 	public void PlayTackleBroken () {
-		PlayClip(tackleBroken[Random.Range(0,tackleBroken.Length-1)]);
+		PlayClip(tackleBroken[Random.Range(0,tackleBroken.Length)]);
 	}
 	
 	public void PlaytackledForLoss () {
-		PlayClip(tackledForLoss[Random.Range(0,tackledForLoss.Length-1)]);
+		PlayClip(tackledForLoss[Random.Range(0,tackledForLoss.Length)]);
 	}
 	
 	public void PlayThrowingTheBall () {
-		PlayClip(throwingTheBall[Random.Range(0,throwingTheBall.Length-1)]);
+		PlayClip(throwingTheBall[Random.Range(0,throwingTheBall.Length)]);
 	}
 	
 	public void PlayTouchdown () {
 		// Stop first so the touchdown call interrupts current commentary.
 		audio.Stop();
-		PlayClip(touchdown[Random.Range(0,touchdown.Length-1)]);
+		PlayClip(touchdown[Random.Range(0,touchdown.Length)]);
 	}
 	
 }
