@@ -113,7 +113,7 @@ public class BallScript : MonoBehaviour {
 					mainScript.announcerScript.PlayDeflectedPass();
 					mainScript.knockdowns[ppai.statsIndex]++;}
 				PlayBallSound(0);
-				if(mainScript.soundOn && ppai.onUserTeam && mainScript.userIsHomeTeam || !ppai.onUserTeam && !mainScript.userIsHomeTeam){mainScript.qbAudioScript.playCrowdBoo();}
+				if(mainScript.soundOn && (ppai.onUserTeam && mainScript.userIsHomeTeam || !ppai.onUserTeam && !mainScript.userIsHomeTeam)){mainScript.qbAudioScript.playCrowdBoo();}
 				   if(mainScript.userOnOffense && ppai.onUserTeam || !mainScript.userOnOffense && !ppai.onUserTeam){mainScript.announcerScript.PlayDroppedPass();}
 				}	
 			}			
