@@ -76,7 +76,7 @@ public class PlaySelection : MonoBehaviour {
 		NGUITools.SetActive(audiblesBtn, true);
 		
 		audible = false;
-		ShowFlipBtns();
+		if (mainScript.userOnOffense) ShowFlipBtns();
 	}
 	
 	public void ShowFlipBtns() {
