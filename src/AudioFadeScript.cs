@@ -11,12 +11,12 @@ public class AudioFadeScript : MonoBehaviour {
 	void Update () {
 	  if(fadeDir == 1){
 		audio.volume += .0025f;
-		if(audio.volume > 100){
+		if(audio.volume >= 1){
 		fadeDir = 0;
 		}
 	  }else if(fadeDir == -1){
 		audio.volume -= .0025f;
-		if(audio.volume < 0){
+		if(audio.volume <= 0){
 		fadeDir = 0;
 		}
 	  }
