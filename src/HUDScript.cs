@@ -240,8 +240,8 @@ public class HUDScript : MonoBehaviour
 			else
 			{
 				// With the halftime panel up, other panels are left as they are rather than
-				// hidden.
-				if (!this.halftimeBG.activeInHierarchy)
+				// hidden, but for the end screen, where they all stand at one spot.
+				if (!this.halftimeBG.activeInHierarchy || this.halftimeTxt.text == "END GAME")
 				{
 					this.HideAllMenus();
 				}
@@ -287,7 +287,7 @@ public class HUDScript : MonoBehaviour
 			else
 			{
 				this.SetPlayerStats();
-				if (!this.halftimeBG.activeInHierarchy)
+				if (!this.halftimeBG.activeInHierarchy || this.halftimeTxt.text == "END GAME")
 				{
 					this.HideAllMenus();
 				}
