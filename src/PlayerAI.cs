@@ -222,7 +222,7 @@ public class PlayerAI : MonoBehaviour {
 			// player has a block role, the other player's tackle cooldown has expired, the two are
 			// on opposite teams, neither is the ball holder, and neither is already blocking. Both
 			// sides are linked to each other and share the same block length.
-			if(mainScript.ballState != 6 && blockType != 0 && script.tackleTimer == 30 && onUserTeam != script.onUserTeam && mainScript.ballHolder != gameObject && !isBlocking && !script.isBlocking && go != inBlockWith && mainScript.ballHolderScript.number != number && mainScript.ballHolderScript.number != script.number)
+			if(mainScript.ballState != 6 && blockType != 0 && script.tackleTimer == 30 && onUserTeam != script.onUserTeam && mainScript.ballHolder != gameObject && !isBlocking && !script.isBlocking && go != inBlockWith && mainScript.ballHolderScript != this && mainScript.ballHolderScript != script)
 			{
 				PlaySound(Random.Range(6,14));
 				lookForBlockers = true;
@@ -880,6 +880,10 @@ public class PlayerAI : MonoBehaviour {
 				{
 					setTackleType(1);
 					rigidbody.velocity = transform.forward * 15f;
+					// As checkForBeginTackle, the facing is kept from the start of the dive.
+					savedDot = Vector3.Dot(mainScript.ballHolder.transform.forward, (transform.position - mainScript.ballHolder.transform.position).normalized);
+					savedTackleAng = transform.rotation.eulerAngles.y;
+					savedBHAng = mainScript.ballHolder.transform.rotation.eulerAngles.y;
 				}
 				else if(mainScript.ballHolder != null && !mainScript.ballHolderScript.isTackled && anim.GetCurrentAnimatorStateInfo(0).nameHash == hash.tackleState && Vector3.Distance (transform.position, mainScript.ballHolder.transform.position) < distToAllowTackle) //close enough to take
 				{
