@@ -806,8 +806,9 @@ public class PlayerAI : MonoBehaviour {
 		}
 		else if(defType == 2)
 		{
-			// Zone corners come from path pairs in half units relative to the ball. x is mirrored
-			// by flip, so left and right are swapped back afterward.
+			// Zone corners come from path pairs in whole units relative to the ball, not halved
+			// like the other path data, so the zones reach the sidelines. x is mirrored by flip,
+			// so left and right are swapped back afterward.
 			topLeft = new Vector3(p[1] * flipVal + mainScript.ballOnHash, 0f, p[2] + mainScript.ballOn);
 			topRight = new Vector3(p[3] * flipVal + mainScript.ballOnHash, 0f, p[4] + mainScript.ballOn);
 			botLeft = new Vector3(p[5] * flipVal + mainScript.ballOnHash, 0f, p[6] + mainScript.ballOn);
