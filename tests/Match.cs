@@ -32,7 +32,7 @@ public class Match : Session
 		return this;
 	}
 
-	/// <summary>The tackler runs up to the carrier (from his right, and ahead or behind by dz), dives, and lands in the Tackle state.</summary>
+	/// <summary>The tackler runs up to the carrier (0.3 to +x of him, and dz along z), dives, and lands in the Tackle state.</summary>
 	public Match Tackle(string tackler, string carrier, float dz = 0.3f)
 	{
 		Vector3 p = Object(carrier).transform.position;
