@@ -493,7 +493,7 @@ public class HUDScript : MonoBehaviour
 		int accuracy = 0;
 		if (this.mainScript.qbAtt > 0)
 		{
-			accuracy = Mathf.RoundToInt((float)this.mainScript.qbComp / (float)this.mainScript.qbAtt * 100f);
+			accuracy = Mathf.RoundToInt((float)this.mainScript.qbComp / this.mainScript.qbAtt * 100f);
 		}
 		this.qbAccur.text = accuracy.ToString() + "%";
 		this.qbYards.text = this.mainScript.uPassYards.ToString();
@@ -507,7 +507,7 @@ public class HUDScript : MonoBehaviour
 		float rating = 0f;
 		if (attempts > 0f)
 		{
-			float compPart = (float)this.mainScript.qbComp / attempts - 0.3f;
+			float compPart = this.mainScript.qbComp / attempts - 0.3f;
 			compPart /= 0.2f;
 			if (compPart > 2.375f)
 			{
@@ -517,7 +517,7 @@ public class HUDScript : MonoBehaviour
 			{
 				compPart = 0f;
 			}
-			float yardsPart = (float)this.mainScript.uPassYards / attempts - 3f;
+			float yardsPart = this.mainScript.uPassYards / attempts - 3f;
 			yardsPart /= 4f;
 			if (yardsPart > 2.375f)
 			{
@@ -527,7 +527,7 @@ public class HUDScript : MonoBehaviour
 			{
 				yardsPart = 0f;
 			}
-			float tdPart = (float)this.mainScript.qbTDs / attempts / 0.05f;
+			float tdPart = this.mainScript.qbTDs / attempts / 0.05f;
 			if (tdPart > 2.375f)
 			{
 				tdPart = 2.375f;
@@ -536,7 +536,7 @@ public class HUDScript : MonoBehaviour
 			{
 				tdPart = 0f;
 			}
-			float intPart = 0.095f - (float)this.mainScript.qbInts / attempts;
+			float intPart = 0.095f - this.mainScript.qbInts / attempts;
 			intPart /= 0.04f;
 			if (intPart > 2.375f)
 			{
@@ -813,52 +813,52 @@ public class HUDScript : MonoBehaviour
 		};
 		// In each star array the user's team uses slots 0 to 4 and the computer's uses 5 to 9.
 		// Stars are only turned on here, never off.
-		int starCount = (int)teamRatings[userTeamIndex, 0];
+		int starCount = teamRatings[userTeamIndex, 0];
 		for (int i = 0; i < starCount; i++)
 		{
 			NGUITools.SetActive(this.passingStars[i], true);
 		}
-		starCount = (int)teamRatings[compTeamIndex, 0];
+		starCount = teamRatings[compTeamIndex, 0];
 		for (int j = 0; j < starCount; j++)
 		{
 			NGUITools.SetActive(this.passingStars[j + 5], true);
 		}
-		starCount = (int)teamRatings[userTeamIndex, 1];
+		starCount = teamRatings[userTeamIndex, 1];
 		for (int k = 0; k < starCount; k++)
 		{
 			NGUITools.SetActive(this.rushingStars[k], true);
 		}
-		starCount = (int)teamRatings[compTeamIndex, 1];
+		starCount = teamRatings[compTeamIndex, 1];
 		for (int l = 0; l < starCount; l++)
 		{
 			NGUITools.SetActive(this.rushingStars[l + 5], true);
 		}
-		starCount = (int)teamRatings[userTeamIndex, 2];
+		starCount = teamRatings[userTeamIndex, 2];
 		for (int m = 0; m < starCount; m++)
 		{
 			NGUITools.SetActive(this.rushDefStars[m], true);
 		}
-		starCount = (int)teamRatings[compTeamIndex, 2];
+		starCount = teamRatings[compTeamIndex, 2];
 		for (int n = 0; n < starCount; n++)
 		{
 			NGUITools.SetActive(this.rushDefStars[n + 5], true);
 		}
-		starCount = (int)teamRatings[userTeamIndex, 3];
+		starCount = teamRatings[userTeamIndex, 3];
 		for (int p = 0; p < starCount; p++)
 		{
 			NGUITools.SetActive(this.passDefStars[p], true);
 		}
-		starCount = (int)teamRatings[compTeamIndex, 3];
+		starCount = teamRatings[compTeamIndex, 3];
 		for (int q = 0; q < starCount; q++)
 		{
 			NGUITools.SetActive(this.passDefStars[q + 5], true);
 		}
-		starCount = (int)teamRatings[userTeamIndex, 4];
+		starCount = teamRatings[userTeamIndex, 4];
 		for (int r = 0; r < starCount; r++)
 		{
 			NGUITools.SetActive(this.specialStars[r], true);
 		}
-		starCount = (int)teamRatings[compTeamIndex, 4];
+		starCount = teamRatings[compTeamIndex, 4];
 		for (int s = 0; s < starCount; s++)
 		{
 			NGUITools.SetActive(this.specialStars[s + 5], true);
@@ -874,12 +874,12 @@ public class HUDScript : MonoBehaviour
 		for (int i = 0; i < 9; i++)
 		{
 			this.numsOff[i].text = "#" + this.mainScript.userScriptRef[i].number.ToString();
-			this.namesOff[i].text = this.mainScript.userScriptRef[i].playerName.ToString();
+			this.namesOff[i].text = this.mainScript.userScriptRef[i].playerName;
 		}
 		for (int j = 0; j < 14; j++)
 		{
 			this.numsDef[j].text = "#" + this.mainScript.userScriptRef[j + 16].number.ToString();
-			this.namesDef[j].text = this.mainScript.userScriptRef[j + 16].playerName.ToString();
+			this.namesDef[j].text = this.mainScript.userScriptRef[j + 16].playerName;
 		}
 	}
 }

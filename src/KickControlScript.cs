@@ -89,9 +89,7 @@ public class KickControlScript : MonoBehaviour
 	/// </summary>
 	public void setAimSpeed(int s)
 	{
-		float extraSpeed = (float)(100 - s);
-		extraSpeed *= 0.02f;
-		this.aimSpeed = 1f + extraSpeed;
+		this.aimSpeed = 1f + (100 - s) * 0.02f;
 	}
 
 	public void setKickState(int s)

@@ -11,26 +11,26 @@ public class QBAudioScript : MonoBehaviour {
 
     public void playAudibleClip() {
         // Random.Range with int bounds excludes the max, so any index fits; an empty array throws.
-        audio.clip = audibleClips[(int) Random.Range(0, audibleClips.Length)];
+        audio.clip = audibleClips[Random.Range(0, audibleClips.Length)];
         audio.Play();       
     }
 
     public void playSnapClip() {
-        audio.clip = snapClips[(int) Random.Range(0, snapClips.Length)];
+        audio.clip = snapClips[Random.Range(0, snapClips.Length)];
         audio.Play();
     }
 
     public void playCadenceClip() {
         if (!audio.isPlaying)
         {
-            audio.clip = cadenceClips [(int)Random.Range (0, cadenceClips.Length)];
+            audio.clip = cadenceClips [Random.Range (0, cadenceClips.Length)];
             audio.Play ();
         }
     }
 
     public void playCrowdBoo() {
         // Indices 0 and 1 are boos, so crowdClips needs at least three entries.
-        audio.clip = crowdClips [(int) Random.Range (0, 2)];
+        audio.clip = crowdClips [Random.Range (0, 2)];
         audio.Play ();
     }
 

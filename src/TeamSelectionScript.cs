@@ -287,7 +287,7 @@ public class TeamSelectionScript : MonoBehaviour {
 				instructions.text = "SELECT YOUR OPPONENT";
 			} else {
 				selectingTeam = 4;
-				PlayerPrefs.SetInt ("s" + PersistentData.pd.saveSlot + "-TeamIndex", (int)PersistentData.pd.userTeamIndex);
+				PlayerPrefs.SetInt ("s" + PersistentData.pd.saveSlot + "-TeamIndex", PersistentData.pd.userTeamIndex);
 				ShowDifficultySelect();
 			}
 		} else if (selectingTeam == 2 && PersistentData.pd.compTeamIndex != -1) {
