@@ -123,7 +123,6 @@ public class PlaySelection : MonoBehaviour {
 			formation = plays.kickoffPlays;
 			// Kickoff uses slot 8 of the graphics arrays; slots 7 and 8 sit outside the flippable
 			// range, so the flip buttons are hidden for them.
-			i = 8;
 		} else if (i < 7) {
 			// The same tables as SelectFormation1-7.
 			formation = new short[][][][] {plays.goalLinePlays, plays.iFormPlays, plays.splitBackPlays, plays.singleBackPlays, plays.shotgunPlays, plays.tripsPlays, plays.spreadPlays}[i];

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 public class PlayerAI : MonoBehaviour {
 
-	public PlayerAI ()
-	{}
-
 	//component variables
 	//animator component of each player, for controlling animations
 	private Animator anim;
@@ -628,11 +625,6 @@ public class PlayerAI : MonoBehaviour {
 					else
 					{
 						PlaySound(Random.Range(1, 5));
-						// tAngConverted is computed but not used here.
-						float conv1 = Mathf.Min (savedTackleAng, 360f-savedTackleAng);
-						float conv2 = Mathf.Min (savedBHAng, 360f-savedBHAng);
-						float tAngConverted = Mathf.Abs(conv1-conv2);
-
 						// A side hit counts as type 2 when the tackler's heading falls within 10
 						// to 180 degrees past the carrier's heading, and type 3 otherwise. A
 						// window that wraps past 360 ends below its start.
@@ -908,10 +900,6 @@ public class PlayerAI : MonoBehaviour {
 					else
 					{
 						PlaySound(Random.Range (1, 5));
-						float conv1 = Mathf.Min (savedTackleAng, 360f-savedTackleAng);
-						float conv2 = Mathf.Min (savedBHAng, 360f-savedBHAng);
-						float tAngConverted = Mathf.Abs(conv1-conv2);
-						
 						float meleeStart = savedBHAng + 10f;
 						if(meleeStart > 360f)
 							meleeStart -= 360f;

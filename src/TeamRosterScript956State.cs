@@ -15,15 +15,6 @@ public class TeamRosterScript956State : MonoBehaviour
 	public ArrayList teamsIndex;
 	
 	/// <summary>
-	/// Unity creates MonoBehaviours itself and does not support calling this constructor with new.
-	/// Keep it free of work, since Unity may call it off the main thread and before the object is
-	/// set up.
-	/// </summary>
-	public TeamRosterScript956State (){
-
-	}
-	
-	/// <summary>
 	/// This is left empty. The tables are built inside GetTeamNames, so nothing has to run before
 	/// the first lookup.
 	/// </summary>
