@@ -2120,26 +2120,26 @@ public class GameSetup : MonoBehaviour
                 // ball's hash are considered.
                 if(Mathf.Abs(curCompPlayers[r].transform.position.x - ballOnHash) > 4.5f)
                 {
-                    float minDist2 = 100f;
+                    float closestDist = 100f;
                     for(int n = 0; n < 11; n++)
                     {
                         if(!curUserScriptRef[n].isBlocking)
                         {
-                            float minDist3 = Vector3.Distance(curCompPlayers[r].transform.position, curUserPlayers[n].transform.position);
+                            float defDist = Vector3.Distance(curCompPlayers[r].transform.position, curUserPlayers[n].transform.position);
                             Vector3 d = curUserPlayers[n].transform.position - curCompPlayers[r].transform.position;
                             // A defender behind the receiver counts as 1.5 times farther away,
                             // because the receiver is moving away from him.
-                            if(Vector3.Dot(curCompPlayers[r].transform.forward, d) < 0) { minDist3 *= 1.5f; }
-                            if(minDist3 < minDist2)
+                            if(Vector3.Dot(curCompPlayers[r].transform.forward, d) < 0) { defDist *= 1.5f; }
+                            if(defDist < closestDist)
                             {
-                                minDist2 = minDist3;
+                                closestDist = defDist;
                             }
                         }
                     }
 
                     //if defender is minDist from the receiver, then open
                     //AND make sure the receiver is open where the ball lands and not just where they are
-                    if(minDist2 > minDist)
+                    if(closestDist > minDist)
                     {
                         float yardsTravel = Vector3.Distance(ballHolder.transform.position, curCompPlayers[r].transform.position);
                         // Leads the receiver by an amount that grows with distance. For example,
@@ -2150,14 +2150,13 @@ public class GameSetup : MonoBehaviour
                         Vector3 dest = curCompPlayers[r].transform.position + curCompPlayers[r].transform.forward * dif;
                         if(dest.z > 52.5f) { dest = new Vector3(dest.x, 0f, 52.5f); }
 
-                        float minDist22 = minDist * 1f;
                         bool stillOpen = true;
                         for(int n = 0; n < 11; n++)
                         {
                             if(!curUserScriptRef[n].isBlocking)
                             {
-                                float minDist33 = Vector3.Distance(dest, curUserPlayers[n].transform.position);
-                                if(minDist33 < minDist22)
+                                float destDist = Vector3.Distance(dest, curUserPlayers[n].transform.position);
+                                if(destDist < minDist)
                                 {
                                     stillOpen = false;
                                     break;
@@ -2170,19 +2169,19 @@ public class GameSetup : MonoBehaviour
                         //also there is a chance the QB will try to throw ahead of the recepient to the feet of a defender
 
                         //check player idle, not jogging
-                        float r2 = 0f;
+                        float missRadius = 0f;
                         if(dest.z > ballOn)
                         {
-                            if(ballHolderAnim.GetCurrentAnimatorStateInfo(0).nameHash == hash.locomotionState) { r2 += 0.1f + difficulty * 0.2f; }
+                            if(ballHolderAnim.GetCurrentAnimatorStateInfo(0).nameHash == hash.locomotionState) { missRadius += 0.1f + difficulty * 0.2f; }
                             //increase difficulty if throwing backwards
                             Vector3 dir = passCircle.transform.position - ballHolder.transform.position;
-                            if(Vector3.Dot(ballHolder.transform.forward, dir) < 0) { r2 += difficulty * 0.15f; }
-                            r2 += Vector3.Distance(ballHolder.transform.position, dest) * 0.075f;
-                            r2 *= (1 + (99 - ballHolderScript.getThrowingAccuracy()) / 100);
-                            r2 *= 0.8f + difficulty / 15f;
-                            r2 /= 2f;
+                            if(Vector3.Dot(ballHolder.transform.forward, dir) < 0) { missRadius += difficulty * 0.15f; }
+                            missRadius += Vector3.Distance(ballHolder.transform.position, dest) * 0.075f;
+                            missRadius *= (1 + (99 - ballHolderScript.getThrowingAccuracy()) / 100);
+                            missRadius *= 0.8f + difficulty / 15f;
+                            missRadius /= 2f;
                         }
-                        Vector2 ri = UnityEngine.Random.insideUnitCircle * r2;
+                        Vector2 miss = UnityEngine.Random.insideUnitCircle * missRadius;
                         
                         //throw the ball at the open receiver
                         if(stillOpen && Mathf.Abs(dest.x) < 12f)
@@ -2190,7 +2189,7 @@ public class GameSetup : MonoBehaviour
                             throwStarted = true;
                             bulletPass = false;
                             ballHolderAnim.SetBool(hash.throwBallBool, true);
-                            passDestination = new Vector3(dest.x + ri.x, 0f, dest.z + ri.y);
+                            passDestination = new Vector3(dest.x + miss.x, 0f, dest.z + miss.y);
                             compReceiver = r;
                             ballHolder.transform.rotation = Quaternion.LookRotation(passDestination);
                             break;
@@ -2561,13 +2560,13 @@ public class GameSetup : MonoBehaviour
         
         // 0.4795 units is about one yard. If the line is under 0.3 yards away it reads "In", and
         // if the first-down line is hidden it reads "Gl".
-        float yds2 = (firstDown - ballOn) / 0.4795f;
+        float ydsToGo = (firstDown - ballOn) / 0.4795f;
         string txt;
         if(!firstDownLine.renderer.enabled) { txt = "Gl"; }
-        else if(yds2 < 0.3f) { txt = "In"; }
+        else if(ydsToGo < 0.3f) { txt = "In"; }
         else
         {
-            txt = Mathf.Round(yds2).ToString();
+            txt = Mathf.Round(ydsToGo).ToString();
         }
         
         string dwn = "1st & " + txt;
@@ -2628,9 +2627,9 @@ public class GameSetup : MonoBehaviour
         }
         
         //pick up the biggest hole provided it is not miles away
-        int randHoleIndex = Mathf.FloorToInt((ballHolder.transform.position.x - left) / 0.3f) + 1;
+        int carrierHoleIndex = Mathf.FloorToInt((ballHolder.transform.position.x - left) / 0.3f) + 1;
         int dis = 5;
-        int start = randHoleIndex - dis; int end = randHoleIndex + dis;
+        int start = carrierHoleIndex - dis; int end = carrierHoleIndex + dis;
         if(start < 0) { start = 0; }
         if(end > holes.Length - 1) { end = holes.Length - 1; }
         int bestIndex = 0;
@@ -2640,14 +2639,14 @@ public class GameSetup : MonoBehaviour
             // Picks the widest opening within 5 lanes of the carrier, with each lane of distance
             // costing 1. The target is then moved half the opening's width away from the carrier's
             // side.
-            int score = dis - Mathf.Abs(randHoleIndex - i) + holes[i];
+            int score = dis - Mathf.Abs(carrierHoleIndex - i) + holes[i];
             if(score > bestScore) { bestScore = score; bestIndex = i; }
         }
-        float pos2;
-        if(bestIndex < randHoleIndex) { pos2 = left + bestIndex * 0.3f - holes[bestIndex] / 2 * 0.3f; }
-        else { pos2 = left + bestIndex * 0.3f + holes[bestIndex] / 2 * 0.3f; }
+        float holeX;
+        if(bestIndex < carrierHoleIndex) { holeX = left + bestIndex * 0.3f - holes[bestIndex] / 2 * 0.3f; }
+        else { holeX = left + bestIndex * 0.3f + holes[bestIndex] / 2 * 0.3f; }
 
-        return new Vector3(pos2, 0f, ballOn - 0.1f);
+        return new Vector3(holeX, 0f, ballOn - 0.1f);
     }
 
     int findClosestUserPlayer()
