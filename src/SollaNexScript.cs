@@ -17,7 +17,7 @@ public class SollaNexScript : MonoBehaviour {
 		Vector3 relativePos = xzTurnTowards - new Vector3(objectTurning.transform.position.x,0,objectTurning.transform.position.z);
 		// LookRotation needs a nonzero direction, so the turn is skipped when the target is
 		// directly at the object.
-		if(relativePos !=new Vector3(0,0,0)){
+		if(relativePos != Vector3.zero){
 			Quaternion rotation = Quaternion.LookRotation(relativePos,Vector3.up);
 			objectTurning.rigidbody.MoveRotation(rotation);
 		}

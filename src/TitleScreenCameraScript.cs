@@ -29,7 +29,7 @@ public class TitleScreenCameraScript : MonoBehaviour {
 		// The arc centre sits well inside the markers, at 0.075 of their summed positions, lowered
 		// by 1 unit; Slerp then rotates around it.
 		Vector3 c = ( sunrise.position + sunset.position ) *0.075f;
-		c -= new Vector3 (0.0f, 1.0f, 0.0f);
+		c -= Vector3.up;
 		Vector3 rRel = sunrise.position - c;
 		Vector3 sRel = sunset.position - c;
 		 
