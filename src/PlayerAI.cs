@@ -900,15 +900,15 @@ public class PlayerAI : MonoBehaviour {
 					else
 					{
 						PlaySound(Random.Range (1, 5));
-						float meleeStart = savedBHAng + 10f;
-						if(meleeStart > 360f)
-							meleeStart -= 360f;
+						float foreStart = savedBHAng + 10f;
+						if(foreStart > 360f)
+							foreStart -= 360f;
 						
-						float meleeEnd = savedBHAng + 180f;
-						if(meleeEnd > 360f)
-							meleeEnd -= 360f;
+						float foreEnd = savedBHAng + 180f;
+						if(foreEnd > 360f)
+							foreEnd -= 360f;
 						
-						if(meleeStart < meleeEnd ? savedTackleAng > meleeStart && savedTackleAng <= meleeEnd : savedTackleAng > meleeStart || savedTackleAng <= meleeEnd)
+						if(foreStart < foreEnd ? savedTackleAng > foreStart && savedTackleAng <= foreEnd : savedTackleAng > foreStart || savedTackleAng <= foreEnd)
 						{
 							mainScript.ballHolderScript.setTackleType(2);
 						}
