@@ -48,9 +48,8 @@ public class CameraMovement : MonoBehaviour {
 		// A shake overrides every framing mode. Afterwards the position still eases toward the
 		// last newPos.
 		if(doShake){
-		   float sMagn = 1;
              // e.g. duration 0.5 with 0.25 left shakes at half magnitude.
-             sMagn = shakeTime/shakeDur; // shake magnitude falls off over time
+             float sMagn = shakeTime/shakeDur; // shake magnitude falls off over time
 			Vector3 shakePos = transform.position + Random.insideUnitSphere*shakeMagn*sMagn;
             transform.position = Vector3.SmoothDamp(transform.position, shakePos, ref shakeSmoothV, shakeSmooth);
 			shakeTime -= Time.deltaTime;
